@@ -67,6 +67,7 @@ public class gerenciadorComandosBotoes : MonoBehaviour
 						// The feedback object is looked up each time, so fecharFeedBackSemEnergia
 						// works only after a failed restart has found it.
 						feedBackSemEnergia = GameObject.Find ("Canvas").transform.FindChild ("semEnergiaFeedBack").gameObject;
+						storeManager.SendMessage ("UpdateInfiniteEnergyPrice", SendMessageOptions.DontRequireReceiver);
 						feedBackSemEnergia.SetActive (true);
 				}
 		}

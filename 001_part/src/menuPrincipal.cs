@@ -16,6 +16,7 @@ public class menuPrincipal : MonoBehaviour
 		public GameObject feedBackFundosInsuficientes;
 		public GameObject feedBackSemVideo;
 		public Text contagemMoedas;
+		public Text contagemEnergia;
 		public GameObject storeManager;
 		public GameObject appodealVideo;
 				
@@ -102,6 +103,16 @@ public class menuPrincipal : MonoBehaviour
 		{
 				freeCoinsFeedback.gameObject.SetActive(false);
 				feedBackSemVideo.gameObject.SetActive(false);
+		}
+
+		public void updateContagemMoedas(string moedas)
+		{
+				contagemMoedas.text = moedas;
+		}
+
+		public void updateContagemEnergia(string energia)
+		{
+				contagemEnergia.text = energia;
 		}
 
 		public void VerificarTempo()

@@ -279,6 +279,7 @@ public class StoreManager : MonoBehaviour {
 
 	public void CallUpdateEnergy(){
 		try{
+			gerenciadorMenu.SendMessage ("updateContagemEnergia", GetCurrentEnergy().ToString() , SendMessageOptions.DontRequireReceiver);
 		}catch(Exception){}
 	}
 
@@ -286,6 +287,7 @@ public class StoreManager : MonoBehaviour {
 		try {
 			bool hasInfiniteEnergy = StoreInventory.GetItemBalance (SniperStoreAssets.INFINITE_ENERGY_ITEM_ID) > 0;
 			if (!hasInfiniteEnergy) {
+				StoreInventory.TakeItem (SniperStoreAssets.ENERGY_ITEM_ID, amount);
 			}
 		} catch (Exception){}
 	}
@@ -569,7 +571,7 @@ public class StoreManager : MonoBehaviour {
 		MarketItem mItem = ((PurchaseWithMarket)vItem.PurchaseType).MarketItem;
 		
 		string txt = mItem.MarketPriceAndCurrency;
-		return string.Empty;
+		return txt;
 	}
 
 	/// <summary>
@@ -630,6 +632,7 @@ public class StoreManager : MonoBehaviour {
 	}
 
 	public void FecharFeedBackEnergia(){
+		feedBackSemEnergia.SetActive (false);
 	}
 	
 	/// <summary>
