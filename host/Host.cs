@@ -43,10 +43,10 @@ public static class Host
 		Engine.Frame();
 	}
 
-	/// <summary>One player action, then a frame passes.</summary>
+	/// <summary>One player action, then a frame passes. An object's name may hold spaces ("Main Camera").</summary>
 	public static void Run(string line)
 	{
-		string[] w = line.Trim().Split(' ', 3, StringSplitOptions.RemoveEmptyEntries);
+		string[] w = line.Trim().Split(' ', StringSplitOptions.RemoveEmptyEntries);
 		if (w.Length == 0 || w[0].StartsWith("#")) return;
 		if (w[0] == "prefs") {
 			foreach (var p in PlayerPrefs.All) Console.WriteLine(p.Key + " = " + p.Value);
@@ -56,15 +56,17 @@ public static class Host
 			for (int n = (int)Math.Round(float.Parse(w[1], CultureInfo.InvariantCulture) / Engine.FrameTime); n > 0; n--) Engine.Frame();
 			return;
 		}
-		GameObject target = GameObject.Find(w[0] == "press" || w[0] == "hit" ? w[1] : w[0]);
-		if (target == null) {
-			Console.WriteLine("no active object " + line);
+		int from = w[0] == "press" || w[0] == "hit" ? 1 : 0, to = w[0] == "press" ? w.Length : from + 1;
+		GameObject target = GameObject.Find(string.Join(' ', w[from..to]));
+		while (target == null && w[0] != "press" && to < w.Length - 1) target = GameObject.Find(string.Join(' ', w[from..++to]));
+		if (target == null || to == w.Length && w[0] != "press") {
+			Console.WriteLine("no active object in: " + line);
 			return;
 		}
 		try {
 			if (w[0] == "press") target.GetComponent<Button>().onClick.Invoke();
-			else if (w[0] == "hit") target.SendMessage("OnTriggerEnter", new GameObject(w[2]) { tag = w[2] }.AddComponent<Collider>());
-			else target.SendMessage(w[1], w.Length > 2 ? Argument(w[2]) : null);
+			else if (w[0] == "hit") target.SendMessage("OnTriggerEnter", new GameObject(w[to]) { tag = w[to] }.AddComponent<Collider>());
+			else target.SendMessage(w[to], to + 1 < w.Length ? Argument(string.Join(' ', w[(to + 1)..])) : null);
 		} catch (Exception e) {
 			Console.WriteLine("exception: " + e.GetBaseException().Message);
 		}
