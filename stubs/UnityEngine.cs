@@ -67,12 +67,27 @@ namespace UnityEngine
 			foreach (var r in roots.ToList()) Wake(r);
 		}
 
-		/// <summary>One frame: Start, coroutines and invokes, OnGUI, then a level load asked for.</summary>
+		/// <summary>One frame: Start, coroutines and invokes, OnGUI, then a level load asked for, started before the player acts.</summary>
 		public static void Frame()
 		{
 			frame++;
 			Time.deltaTime = FrameTime * Time.timeScale;
 			Time.time += Time.deltaTime;
+			StartAll();
+			foreach (var r in routines.ToList()) r.Step();
+			foreach (var b in Behaviours())
+				if (b.started && b.gameObject.activeInHierarchy) b.Call("OnGUI", null);
+			if (pendingLevel == null) return;
+			string level = pendingLevel;
+			pendingLevel = null;
+			if (!Scenes.Contains(level)) { Print("scene " + level + " is not in the build"); return; }
+			LoadScene(level);
+			StartAll();
+		}
+
+		/// <summary>Start for each awake behaviour not yet started, those it activates too.</summary>
+		static void StartAll()
+		{
 			bool started;
 			do {
 				started = false;
@@ -82,14 +97,6 @@ namespace UnityEngine
 						b.Call("Start", null);
 					}
 			} while (started);
-			foreach (var r in routines.ToList()) r.Step();
-			foreach (var b in Behaviours())
-				if (b.started && b.gameObject.activeInHierarchy) b.Call("OnGUI", null);
-			if (pendingLevel == null) return;
-			string level = pendingLevel;
-			pendingLevel = null;
-			if (Scenes.Contains(level)) LoadScene(level);
-			else Print("scene " + level + " is not in the build");
 		}
 
 		internal static IEnumerable<GameObject> All() => roots.ToList().SelectMany(r => Tree(r.transform)).Select(t => t.gameObject);

@@ -11,6 +11,7 @@ public class MissionTests : Jogo
 		Host.Load("menuArma");
 		Play("menuArma escolherMissao", "menuArma abrirCapitulo", "press botaoMissao1");
 		Assert.Equal("missao1", Application.loadedLevelName);
+		Assert.True(Get<OferecedorDeBalasExplosivas>("OferecedorDeBalasExplosivas").UIBalasExplosivas.activeSelf);
 		Play("iniciarMIssao discartarMensagem");
 		var inicio = Get<iniciarMIssao>("iniciarMIssao");
 		Assert.False(inicio.missao.activeSelf);
