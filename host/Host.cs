@@ -197,7 +197,7 @@ public static class Host
 		foreach (var f in b.GetType().GetFields()) {
 			if (f.GetValue(b) != null || Empty.Contains(f.Name)) continue;
 			Type t = f.FieldType;
-			if (t == typeof(GameObject)) f.SetValue(b, Prefabs.Contains(f.Name) ? Prefab(f.Name) : Part(b, f.Name));
+			if (t == typeof(GameObject)) f.SetValue(b, Prefabs.Contains(f.Name) ? Prefab(f.Name) : Part(b.gameObject, f.Name));
 			else if (t == typeof(GameObject[])) {
 				GameObject row = Obj(f.Name, b.gameObject);
 				f.SetValue(b, Enumerable.Range(1, 10).Select(i => Part(row, f.Name + i)).ToArray());
@@ -206,8 +206,6 @@ public static class Host
 			else if (t == typeof(Texture2D)) f.SetValue(b, new Texture2D { name = f.Name });
 		}
 	}
-
-	static GameObject Part(Component b, string name) => Part(b.gameObject, name);
 
 	static GameObject Part(GameObject parent, string name)
 	{
