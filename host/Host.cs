@@ -63,13 +63,9 @@ public static class Host
 			Console.WriteLine("no active object in: " + line);
 			return;
 		}
-		try {
-			if (w[0] == "press") target.GetComponent<Button>().onClick.Invoke();
-			else if (w[0] == "hit") target.SendMessage("OnTriggerEnter", new GameObject(w[to]) { tag = w[to] }.AddComponent<Collider>());
-			else target.SendMessage(w[to], to + 1 < w.Length ? Argument(string.Join(' ', w[(to + 1)..])) : null);
-		} catch (Exception e) {
-			Console.WriteLine("exception: " + e.GetBaseException().Message);
-		}
+		if (w[0] == "press") target.GetComponent<Button>()?.onClick.Invoke();
+		else if (w[0] == "hit") target.SendMessage("OnTriggerEnter", new GameObject(w[to]) { tag = w[to] }.AddComponent<Collider>());
+		else target.SendMessage(w[to], to + 1 < w.Length ? Argument(string.Join(' ', w[(to + 1)..])) : null);
 		Engine.Frame();
 	}
 

@@ -505,9 +505,11 @@ namespace UnityEngine.Events
 		public void AddListener(UnityAction call) => listeners.Add(call);
 		public void RemoveAllListeners() => listeners.Clear();
 
+		/// <summary>The scene's calls, then the listeners; an exception is printed, as Unity logs it.</summary>
 		public void Invoke()
 		{
-			foreach (var call in wired.Concat(listeners).ToList()) call();
+			foreach (var call in wired.Concat(listeners).ToList())
+				try { call(); } catch (Exception e) { Engine.Print(Engine.Error(e)); }
 		}
 	}
 }
