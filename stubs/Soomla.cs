@@ -129,10 +129,6 @@ namespace Soomla.Store
 		public static Action<PurchasableVirtualItem> OnMarketPurchaseCancelled = delegate { };
 		public static Action<VirtualCurrency, int, int> OnCurrencyBalanceChanged = delegate { };
 		public static Action<VirtualGood, int, int> OnGoodBalanceChanged = delegate { };
-
-		/// <summary>The handlers whose object is not destroyed.</summary>
-		internal static IEnumerable<T> Live<T>(T handlers) where T : Delegate =>
-			handlers.GetInvocationList().Where(h => !(h.Target is UnityEngine.Object o) || o).Cast<T>();
 	}
 
 	public static class StoreInventory
@@ -158,9 +154,9 @@ namespace Soomla.Store
 		{
 			UnityEngine.PlayerPrefs.SetInt(Key(item.ID), balance);
 			if (item is VirtualCurrency currency)
-				foreach (var h in StoreEvents.Live(StoreEvents.OnCurrencyBalanceChanged)) h(currency, balance, amountAdded);
+				StoreEvents.OnCurrencyBalanceChanged(currency, balance, amountAdded);
 			else
-				foreach (var h in StoreEvents.Live(StoreEvents.OnGoodBalanceChanged)) h((VirtualGood)item, balance, amountAdded);
+				StoreEvents.OnGoodBalanceChanged((VirtualGood)item, balance, amountAdded);
 		}
 
 		/// <summary>Coins are taken, or InsufficientFundsException thrown; a market item goes to billing.</summary>
@@ -173,13 +169,13 @@ namespace Soomla.Store
 				TakeItem(price.TargetItemId, price.Amount);
 				GiveItem(itemId, 1);
 			} else if (!SoomlaStore.billingPays) {
-				foreach (var h in StoreEvents.Live(StoreEvents.OnMarketPurchaseCancelled)) h(item);
+				StoreEvents.OnMarketPurchaseCancelled(item);
 				return;
 			} else {
 				GiveItem(itemId, 1);
-				foreach (var h in StoreEvents.Live(StoreEvents.OnMarketPurchase)) h(item, "", new Dictionary<string, string>());
+				StoreEvents.OnMarketPurchase(item, "", new Dictionary<string, string>());
 			}
-			foreach (var h in StoreEvents.Live(StoreEvents.OnItemPurchased)) h(item, "");
+			StoreEvents.OnItemPurchased(item, "");
 		}
 	}
 }

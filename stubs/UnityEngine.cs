@@ -204,6 +204,7 @@ namespace UnityEngine
 		static void Kill(Transform t)
 		{
 			t.gameObject.destroyed = true;
+			foreach (var b in t.gameObject.components.OfType<MonoBehaviour>().Where(b => b.awoken)) b.Call("OnDestroy", null);
 			foreach (var c in t.children) Kill(c);
 		}
 	}

@@ -133,11 +133,11 @@ public class menuPrincipal : MonoBehaviour
 				if((agora - playerfabBegin).TotalHours >=  1)
 				{
 						storeManager.SendMessage ("GiveEnergy", 10, SendMessageOptions.DontRequireReceiver);
-						PlayerPrefs.SetInt ("TimeMenu.Ano", System.DateTime.Now.Year);
-						PlayerPrefs.SetInt ("TimeMenu.Mes", System.DateTime.Now.Month);
-						PlayerPrefs.SetInt ("TimeMenu.Dia", System.DateTime.Now.Day);
-						PlayerPrefs.SetInt ("TimeMenu.Hora", System.DateTime.Now.Hour);
-						PlayerPrefs.SetInt ("TimeMenu.Minuto", System.DateTime.Now.Minute);
+						PlayerPrefs.SetInt ("TimeMenu.Ano", agora.Year);
+						PlayerPrefs.SetInt ("TimeMenu.Mes", agora.Month);
+						PlayerPrefs.SetInt ("TimeMenu.Dia", agora.Day);
+						PlayerPrefs.SetInt ("TimeMenu.Hora", agora.Hour);
+						PlayerPrefs.SetInt ("TimeMenu.Minuto", agora.Minute);
 				}		
 		}
 }

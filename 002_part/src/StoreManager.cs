@@ -137,6 +137,14 @@ public class StoreManager : MonoBehaviour {
 		audioCoins = Resources.Load<AudioClip> ("place_coin_in_pay_phone");
 	}
 
+	void OnDestroy () {
+		StoreEvents.OnItemPurchased -= onItemPurchased;
+		StoreEvents.OnMarketPurchase -= onMarketPurchase;
+		StoreEvents.OnMarketPurchaseCancelled -= onPurchaseCancelled;
+		StoreEvents.OnCurrencyBalanceChanged -= onCurrencyBalanceChanged;
+		StoreEvents.OnGoodBalanceChanged -= onGoodBalanceChanged;
+	}
+
     /// <summary>
     /// One good can match several checks; upgrade prices are refreshed after any good balance
     /// change.
