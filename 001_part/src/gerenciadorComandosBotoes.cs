@@ -21,10 +21,9 @@ public class gerenciadorComandosBotoes : MonoBehaviour
 		
 		public void pause()
 		{
-				bool teste = true;
 				// The same button toggles; timeScale 0 freezes timed game logic while paused.
 				isPaused = !isPaused;
-				if (isPaused == teste) {
+				if (isPaused) {
 						Time.timeScale = 0;
 						audio.PlayOneShot (select);
 						menuPause.gameObject.SetActive (true);
