@@ -47,22 +47,22 @@ public class danoBoss : MonoBehaviour
 		public void dano ()
 		{
 				GameObject mainCamera = GameObject.Find ("Main Camera");
-				gerenciadorObjetivos GO = (gerenciadorObjetivos)mainCamera.GetComponent (typeof(gerenciadorObjetivos));
-				GO.inimigosMortos ();
+				gerenciadorObjetivos objetivos = mainCamera.GetComponent<gerenciadorObjetivos> ();
+				objetivos.inimigosMortos ();
 		}
 	
 		public void morreuInimigo ()
 		{
 				GameObject mainCamera = GameObject.Find ("Main Camera");
-				gerenciadorObjetivos GO = (gerenciadorObjetivos)mainCamera.GetComponent (typeof(gerenciadorObjetivos));
-				GO.inimigosMortos ();
+				gerenciadorObjetivos objetivos = mainCamera.GetComponent<gerenciadorObjetivos> ();
+				objetivos.inimigosMortos ();
 
 				// The animated corpse is used only when this kill made the enemy count reach the
 				// mission total.
-				if (GO.getInimigoMorto ()) {
-						GameObject OI = (GameObject)Instantiate (inimigoMorto, transform.position, transform.rotation);
-				} else if (!GO.getInimigoMorto ()) {
-						GameObject OI = (GameObject)Instantiate (inimigoMortoSemAni, transform.position, transform.rotation);
+				if (objetivos.getInimigoMorto ()) {
+						Instantiate (inimigoMorto, transform.position, transform.rotation);
+				} else if (!objetivos.getInimigoMorto ()) {
+						Instantiate (inimigoMortoSemAni, transform.position, transform.rotation);
 				}
 			
 				// The root is destroyed so the whole boss hierarchy goes, not just this hit

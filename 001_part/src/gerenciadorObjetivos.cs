@@ -40,7 +40,7 @@ public class gerenciadorObjetivos : MonoBehaviour
 		{
 				// The reward text is the fifth child of "titulo" in the reward menu, so reordering
 				// those children breaks it.
-				var money = (Text)recompensaMenu.transform.FindChild("titulo").GetChild(4).GetComponent(typeof(Text));
+				var money = recompensaMenu.transform.FindChild("titulo").GetChild(4).GetComponent<Text>();
 				int ultimaMissaoLiberada = PlayerPrefs.GetInt ("missaoAtual");
 				// Coins are given only the first time a mission unlocks a higher level; replays
 				// show 0.
