@@ -9,8 +9,6 @@ public class OferecedorDeBalasExplosivas : MonoBehaviour {
 
 	void Start () {
 
-		string nomeAtual = Application.loadedLevelName;
-
 		int missaoAtual = PlayerPrefs.GetInt ("missaoAtual",0);
 		
 		// Unset missaoAtual reads as 0, so a fresh player qualifies when owning no explosive

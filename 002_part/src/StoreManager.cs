@@ -368,20 +368,17 @@ public class StoreManager : MonoBehaviour {
 	/// </summary>
 	public int GetNextLevelMagazineSize(){
 		int currentMagazineSize = magazineSizeUpgradesValue [GetCurrentUpgradeMagazineSize ()];
-		int nextMagazineSizeLevelValue = Mathf.Clamp(currentMagazineSize + 1, 1, 10);
-		return nextMagazineSizeLevelValue;
+		return Mathf.Clamp(currentMagazineSize + 1, 1, 10);
 	}
 
 	public int GetNextLevelDamage(){
 		int currentDamage = damageUpgradesValue [GetCurrentUpgradeDamage ()];
-		int nextDamageValue = Mathf.Clamp (currentDamage + 1, 1, 10);
-		return nextDamageValue;
+		return Mathf.Clamp (currentDamage + 1, 1, 10);
 	}
 
 	public int GetNextLevelZoom(){
 		int currentZoom = zoomUpgradesValue [GetCurrentUpgradeZoom ()];
-		int nextZoomValue = Mathf.Clamp (currentZoom + 1, 1, 10);
-		return nextZoomValue;
+		return Mathf.Clamp (currentZoom + 1, 1, 10);
 	}
 
 	/// <summary>
@@ -528,7 +525,7 @@ public class StoreManager : MonoBehaviour {
 	/// Expects a coin-priced VirtualGood; the price is shown with a " Coins" suffix.
 	/// </summary>
 	public string GetVirtualGoodPrice(string itemID){
-		VirtualGood vGood = ((VirtualGood)StoreInfo.GetItemByItemId (itemID));
+		VirtualGood vGood = (VirtualGood)StoreInfo.GetItemByItemId (itemID);
 		return vGood.PurchaseType.GetPrice () + " Coins";
 
 	}
@@ -549,11 +546,9 @@ public class StoreManager : MonoBehaviour {
 
 			//Buscar objeto
 			if(textoPrecoEnergiaInfinita == null){
-				GameObject coisa = GameObject.Find("Canvas");
-				feedBackSemEnergia = coisa.transform.FindChild("semEnergiaFeedBack").gameObject;
+				feedBackSemEnergia = GameObject.Find("Canvas").transform.FindChild("semEnergiaFeedBack").gameObject;
 				
-				GameObject gob = feedBackSemEnergia.transform.FindChild("Objects").FindChild("Comprar").FindChild("preco").gameObject;
-				textoPrecoEnergiaInfinita = gob.GetComponent<Text>();
+				textoPrecoEnergiaInfinita = feedBackSemEnergia.transform.FindChild("Objects").FindChild("Comprar").FindChild("preco").GetComponent<Text>();
 			}
 
 
@@ -578,8 +573,7 @@ public class StoreManager : MonoBehaviour {
 		PurchasableVirtualItem vItem = StoreInfo.GetPurchasableItemWithProductId (item_id);
 		MarketItem mItem = ((PurchaseWithMarket)vItem.PurchaseType).MarketItem;
 		
-		string txt = mItem.MarketPriceAndCurrency;
-		return txt;
+		return mItem.MarketPriceAndCurrency;
 	}
 
 	/// <summary>
