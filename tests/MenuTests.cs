@@ -71,7 +71,7 @@ public class MenuTests : Jogo
 		Host.Load("menuPrincipal");
 		Play("menuPrincipal freeCoins");
 		Assert.Equal(1, Said("rewarded video shown"));
-		Assert.Equal(100, Store.GetTotalCois());
+		Assert.Equal(100, Store.GetTotalCoins());
 		Assert.Equal("100", Get<menuPrincipal>("menuPrincipal").contagemMoedas.text);
 		Play("menuPrincipal fecharFreeCoins");
 		Assert.False(Get<menuPrincipal>("menuPrincipal").freeCoinsFeedback.activeSelf);
@@ -83,11 +83,11 @@ public class MenuTests : Jogo
 		Host.Load("menuArma");
 		var menu = Get<menuArma>("menuArma");
 		Play("menuArma freeCoins");
-		Assert.Equal(50, Store.GetTotalCois());
+		Assert.Equal(50, Store.GetTotalCoins());
 		Assert.True(menu.freeCoinsFeedback.activeSelf);
 		Play("menuArma msgFreeCoins false");
 		Assert.True(menu.feedBackSemVideo.activeSelf);
-		Assert.Equal(50, Store.GetTotalCois());
+		Assert.Equal(50, Store.GetTotalCoins());
 		Play("menuArma freeCoinsFechar");
 		Assert.False(menu.freeCoinsFeedback.activeSelf || menu.feedBackSemVideo.activeSelf);
 	}

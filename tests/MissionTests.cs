@@ -60,7 +60,7 @@ public class MissionTests : Jogo
 		Play("iniciarMIssao discartarMensagem", "hit inimigo1 bala_shotgun", "hit inimigo1 bala_shotgun", "hit inimigo2 bala_shotgun", "hit inimigo2 bala_shotgun");
 		Assert.Equal(1, Said("spawn inimigoMorto(Clone)"));
 		Assert.Equal(6, PlayerPrefs.GetInt("missaoAtual"));
-		Assert.Equal(1000, Store.GetTotalCois());
+		Assert.Equal(1000, Store.GetTotalCoins());
 		Text money = objetivos.recompensaMenu.transform.FindChild("titulo").GetChild(4).GetComponent<Text>();
 		Assert.Equal("1000", money.text);
 		Play("wait 0.4");
@@ -77,7 +77,7 @@ public class MissionTests : Jogo
 		Host.Load("missao1");
 		Play("iniciarMIssao discartarMensagem", "inimigo1 dano", "inimigo2 dano");
 		Assert.Equal("0", Get<gerenciadorObjetivos>("Main Camera").recompensaMenu.transform.FindChild("titulo").GetChild(4).GetComponent<Text>().text);
-		Assert.Equal(1000, Store.GetTotalCois());
+		Assert.Equal(1000, Store.GetTotalCoins());
 	}
 
 	[Fact]

@@ -26,7 +26,7 @@ public class StoreTests : Jogo
 		Store.GiveCoins(500);
 		Store.BuyUpgradeDamage();
 		Assert.Equal(2, Store.GetCurrentLevelDamage());
-		Assert.Equal(0, Store.GetTotalCois());
+		Assert.Equal(0, Store.GetTotalCoins());
 	}
 
 	[Fact]
@@ -69,7 +69,7 @@ public class StoreTests : Jogo
 		Assert.Equal(10, Store.GetCurrentLevelDamage());
 		Assert.False(menu.painelUpgradeDano.activeSelf);
 		Assert.False(menu.botaoUpgradeDano.activeSelf);
-		Assert.Equal(0, Store.GetTotalCois());
+		Assert.Equal(0, Store.GetTotalCoins());
 	}
 
 	[Fact]
@@ -89,7 +89,7 @@ public class StoreTests : Jogo
 		Assert.True(Store.feedbackCompraNaoConcluida.activeSelf);
 		Play("/IAP/SniperHero/StoreManager FecharFeedBackCompraCancelada");
 		Assert.False(Store.feedbackCompraNaoConcluida.activeSelf);
-		Assert.Equal(0, Store.GetTotalCois());
+		Assert.Equal(0, Store.GetTotalCoins());
 	}
 
 	[Fact]
@@ -101,7 +101,7 @@ public class StoreTests : Jogo
 		Play("press Canvas/PainelPacoteMaster/Objects/Comprar");
 		Assert.Equal(10, Balance(SniperStoreAssets.ENERGY_ITEM_ID));
 		Assert.Equal(1, Balance(SniperStoreAssets.INFINITE_ENERGY_ITEM_ID));
-		Assert.Equal(100000, Store.GetTotalCois());
+		Assert.Equal(100000, Store.GetTotalCoins());
 		Assert.Equal(10, Store.GetCurrentLevelDamage());
 		Assert.Equal(1, PlayerPrefs.GetInt("ads"));
 		Assert.False(Get<menuArma>("menuArma").pacoteMaster.activeSelf);

@@ -125,12 +125,12 @@ public class menuPrincipal : MonoBehaviour
 				int hora = PlayerPrefs.GetInt("TimeMenu.Hora",1);
 				int minuto = PlayerPrefs.GetInt("TimeMenu.Minuto",1);
 
-				var playerfabBegin = new System.DateTime( ano, mes, dia, hora, minuto, 0 );
+				var tempoSalvo = new System.DateTime( ano, mes, dia, hora, minuto, 0 );
 				System.DateTime agora = System.DateTime.Now;
 
 				// Only 10 energy is given however many hours passed, and the clock restarts at the
 				// current minute.
-				if((agora - playerfabBegin).TotalHours >=  1)
+				if((agora - tempoSalvo).TotalHours >=  1)
 				{
 						storeManager.SendMessage ("GiveEnergy", 10, SendMessageOptions.DontRequireReceiver);
 						PlayerPrefs.SetInt ("TimeMenu.Ano", agora.Year);

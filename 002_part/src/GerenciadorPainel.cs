@@ -16,9 +16,9 @@ public class GerenciadorPainel : MonoBehaviour {
 	public void ConfigurarObjetos () {
 		// The leading slash makes Find resolve this path from the scene root.
 		storeManager = GameObject.Find("/IAP/SniperHero/StoreManager").transform.GetComponent<StoreManager>();
-		Transform EmbalageObj = transform.FindChild("Objects");
-		botaoComprar = EmbalageObj.FindChild("Comprar").GetComponent<Button>();
-		botaoFechar = EmbalageObj.FindChild("Fechar").GetComponent<Button>();
+		Transform objetos = transform.FindChild("Objects");
+		botaoComprar = objetos.FindChild("Comprar").GetComponent<Button>();
+		botaoFechar = objetos.FindChild("Fechar").GetComponent<Button>();
 
 		// Clearing first means repeated calls don't stack another FecharPainel handler on each
 		// button.

@@ -189,7 +189,7 @@ public class StoreManager : MonoBehaviour {
     private void onCurrencyBalanceChanged(VirtualCurrency virtualCurrency, int balance, int amountAdded){
 		UpdateMoney ();
 	}
-	private void insufficientFounds(){
+	private void insufficientFunds(){
 		gerenciadorMenu.SendMessage ("fundosInsuficientesAbrir", SendMessageOptions.DontRequireReceiver);
 	}
 	private void onPurchaseCancelled(PurchasableVirtualItem item){
@@ -241,7 +241,7 @@ public class StoreManager : MonoBehaviour {
 		sender.SendMessage ("CallRecomecar", haEnergia, SendMessageOptions.DontRequireReceiver);
 	}
 
-	public int GetTotalCois(){
+	public int GetTotalCoins(){
 		return StoreInventory.GetItemBalance (SniperStoreAssets.COIN_CURRENCY_ITEM_ID);
 	}
 
@@ -250,7 +250,7 @@ public class StoreManager : MonoBehaviour {
 	/// </summary>
 	public void UpdateMoney(){
 		if (gerenciadorMenu != null) {
-			gerenciadorMenu.SendMessage ("updateContagemMoedas", GetTotalCois().ToString() , SendMessageOptions.DontRequireReceiver);
+			gerenciadorMenu.SendMessage ("updateContagemMoedas", GetTotalCoins().ToString() , SendMessageOptions.DontRequireReceiver);
 		}
 	}
 
@@ -260,7 +260,7 @@ public class StoreManager : MonoBehaviour {
 	
 	public void CallUpdateMoney(){
 		try{
-			gerenciadorMenu.SendMessage ("updateContagemMoedas", GetTotalCois().ToString() , SendMessageOptions.DontRequireReceiver);
+			gerenciadorMenu.SendMessage ("updateContagemMoedas", GetTotalCoins().ToString() , SendMessageOptions.DontRequireReceiver);
 		}catch(Exception){}
 	}
 
@@ -306,8 +306,8 @@ public class StoreManager : MonoBehaviour {
 		} catch (Exception){}
 	}
 
-	public void GiveExplosiveBullet(int ammoutGiven){
-		StoreInventory.GiveItem (SniperStoreAssets.EXPLOSIVE_BULLET_ITEM_ID, ammoutGiven);
+	public void GiveExplosiveBullet(int amountGiven){
+		StoreInventory.GiveItem (SniperStoreAssets.EXPLOSIVE_BULLET_ITEM_ID, amountGiven);
 	}
 
 	public int GetCurrentEnergy(){
@@ -320,19 +320,19 @@ public class StoreManager : MonoBehaviour {
 	/// all 5 are granted.
 	/// </summary>
 	public void GiveEnergy(int amountGiven){
-		int maxAmmout = 10;
-		int toGiveAmmount;
+		int maxAmount = 10;
+		int toGiveAmount;
 
-		int storedEnergyAmmout = StoreInventory.GetItemBalance (SniperStoreAssets.ENERGY_ITEM_ID);
+		int storedEnergyAmount = StoreInventory.GetItemBalance (SniperStoreAssets.ENERGY_ITEM_ID);
 		
-		int optimumAmmount = maxAmmout - (amountGiven + storedEnergyAmmout);
+		int optimumAmount = maxAmount - (amountGiven + storedEnergyAmount);
 		
-		if(optimumAmmount < 0){
-			toGiveAmmount = amountGiven + optimumAmmount;
+		if(optimumAmount < 0){
+			toGiveAmount = amountGiven + optimumAmount;
 		}else{
-			toGiveAmmount = amountGiven;
+			toGiveAmount = amountGiven;
 		}
-		StoreInventory.GiveItem(SniperStoreAssets.ENERGY_ITEM_ID, toGiveAmmount);		
+		StoreInventory.GiveItem(SniperStoreAssets.ENERGY_ITEM_ID, toGiveAmount);		
 		
 	}
 
@@ -584,7 +584,7 @@ public class StoreManager : MonoBehaviour {
 		try{
 			StoreInventory.BuyItem (GetNextUpgradeMagazineSize());
 		}catch (InsufficientFundsException) {
-			insufficientFounds ();
+			insufficientFunds ();
 		}
 	}
 
@@ -592,7 +592,7 @@ public class StoreManager : MonoBehaviour {
 		try{
 			StoreInventory.BuyItem (GetNextUpgradeZoom());
 		}catch (InsufficientFundsException) {
-			insufficientFounds ();
+			insufficientFunds ();
 		}
 	}
 
@@ -600,7 +600,7 @@ public class StoreManager : MonoBehaviour {
 		try{
 			StoreInventory.BuyItem (GetNextUpgradeDamage());
 		}catch (InsufficientFundsException) {
-			insufficientFounds ();
+			insufficientFunds ();
 		}
 	}
 
